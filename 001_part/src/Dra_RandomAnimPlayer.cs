@@ -16,9 +16,9 @@ public class Dra_RandomAnimPlayer : MonoBehaviour {
 	}
 	 
 	public void Start () {
-		// With int arguments Random.Range excludes the maximum, so the index stays between 0 and
+		// With int arguments UnityEngine.Random.Range excludes the maximum, so the index stays between 0 and
 		// anims.Length - 1.
-		rnd=Mathf.Round(Random.Range(0, anims.Length));
+		rnd=Mathf.Round(UnityEngine.Random.Range(0, anims.Length));
 	}
 	 
 	public void Update () {
@@ -32,7 +32,7 @@ public class Dra_RandomAnimPlayer : MonoBehaviour {
 		if(time>anims[(int)rnd].length){
 				// Picks again after the current clip's length; the same clip can be picked twice
 				// in a row.
-				rnd=Mathf.Round(Random.Range(0, anims.Length));
+				rnd=Mathf.Round(UnityEngine.Random.Range(0, anims.Length));
 		}
 	}
 }

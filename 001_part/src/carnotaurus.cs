@@ -96,7 +96,7 @@ public class carnotaurus : MonoBehaviour {
    	if(!gui_script.stopescene){
    	transform.LookAt(Target);
    		// The float result is truncated to an int from -10 to 10 and used as a sideways x offset.
-   		i=(int)Random.Range(-10f,10f);
+   		i=(int)UnityEngine.Random.Range(-10f,10f);
    		Vector3 pos=transform.position;
    		pos.x=transform.position.x+i;
    		transform.position=pos;
@@ -108,7 +108,7 @@ public class carnotaurus : MonoBehaviour {
    public void 	Walk_To_Player2(){
    	if(!gui_script.stopescene){
    	transform.LookAt(Target);
-   	i=(int)Random.Range(-10f,10f);
+   	i=(int)UnityEngine.Random.Range(-10f,10f);
    		Vector3 pos=transform.position;
    		pos.x=transform.position.x+i;
    		transform.position=pos;

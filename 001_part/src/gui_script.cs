@@ -6,7 +6,7 @@ using UnityEngine;
 /// enemies can read and write it.
 /// </summary>
 [System.Serializable]
-public class mainscen_GUI : MonoBehaviour
+public class gui_script : MonoBehaviour
 {
     [NonSerialized]
     public static int HEALTH = 120;
@@ -14,6 +14,8 @@ public class mainscen_GUI : MonoBehaviour
     public static int currentscore;
     [NonSerialized]
     public static bool kill;
+    [NonSerialized]
+    public static bool stopescene;
     public GUIStyle labels;
 
     public int targetscore = 5;
@@ -168,6 +170,8 @@ public class mainscen_GUI : MonoBehaviour
             }
             if (GUI.Button(new Rect(GetWidth(280), GetHeight(250), GetWidth(200), GetHeight(54)), "", LevelsButtonStyle))
             {
+                Application.LoadLevel(0);
+                Time.timeScale = 1;
             }
             GUI.EndGroup();
         }

@@ -5,9 +5,10 @@ using UnityEngine;
 /// IMGUI on an 800x480 design grid.
 /// </summary>
 [System.Serializable]
-public class live_manue : MonoBehaviour
+public class main_menu : MonoBehaviour
 {
-    public bool IsSound = true;
+    [NonSerialized]
+    public static bool soundbool = true;
 
     public GUIStyle playStyle;
     public GUIStyle buyStyle;
@@ -173,21 +174,21 @@ public class live_manue : MonoBehaviour
         }
 
         // The second check is separate, so a click that unmutes draws the sound-off button in the
-        // same pass only because IsSound already flipped.
-        if (IsSound)
+        // same pass only because soundbool already flipped.
+        if (soundbool)
         {
             if (GUI.Button(soundpos, "", soundon))
             {
-                IsSound = false;
+                soundbool = false;
                 GetComponent<AudioSource>().mute = true;
             }
         }
 
-        if (!IsSound)
+        if (!soundbool)
         {
             if (GUI.Button(soundpos, "", soundoff))
             {
-                IsSound = true;
+                soundbool = true;
                 GetComponent<AudioSource>().mute = false;
             }
         }

@@ -1,0 +1,7 @@
+/// <summary>
+/// The end-of-level dialogs the HUD can show.
+/// </summary>
+public enum Dialogs
+{
+    Success
+}

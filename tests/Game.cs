@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts scenes as the example does and plays them, one test at a time.</summary>
+static class Game
+{
+    public static readonly string[] Creatures = { "Lion", "Stag", "Carnotaurus", "Pterosaur", "Spinosaurus", "Stegosaurus", "Triceratops" };
+    public static readonly StringWriter Log = new StringWriter();
+
+    static Game()
+    {
+        Scenes.Register();
+        Console.SetError(Log);
+    }
+
+    public static void Load(int scene)
+    {
+        Time.timeScale = 1;
+        Input.acceleration = Vector3.zero;
+        Log.GetStringBuilder().Clear();
+        SceneManager.Load(scene);
+        Play(0.02f);
+    }
+
+    /// <summary>Level 1 with only the named creature active and the player standing still.</summary>
+    public static GameObject Level(string creature)
+    {
+        Load(2);
+        foreach (var other in Creatures.Where(c => c != creature)) GameObject.Find(other).SetActive(false);
+        Player.GetComponent<movement>().enabled = false;
+        return GameObject.Find(creature);
+    }
+
+    public static GameObject Player => GameObject.Find("Player");
+
+    public static void Play(float seconds) => Scenes.Play(seconds);
+
+    /// <summary>A tap, then the frame that draws what it opened.</summary>
+    public static void Tap(float x, float y)
+    {
+        Engine.Tap(x, y);
+        Play(0.04f);
+    }
+
+    public static void Escape()
+    {
+        Engine.PressKey(KeyCode.Escape);
+        Play(0.02f);
+    }
+
+    public static bool Drawn(string what) => Engine.draws.Any(d => d.what == what);
+
+    /// <summary>A bullet that stands still at the given place for one frame.</summary>
+    public static void Bullet(Vector3 at)
+    {
+        var bullet = new GameObject("Bullet") { tag = "Bullet" };
+        bullet.transform.position = at;
+        bullet.AddComponent<SphereCollider>();
+        bullet.AddComponent<Rigidbody>();
+        Play(0.02f);
+        UnityEngine.Object.Destroy(bullet);
+        Play(0.02f);
+    }
+}
