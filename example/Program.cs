@@ -18,7 +18,11 @@ while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         case "tap": Engine.Tap(float.Parse(word[1], number), float.Parse(word[2], number)); break;
         case "key": Engine.PressKey(Enum.Parse<KeyCode>(word[1])); break;
         case "tilt": Input.acceleration = new Vector3(float.Parse(word[1], number), 0, 0); break;
-        case "fire": Scenes.Fire(string.Join(" ", word.Skip(1))); break;
+        case "fire":
+            var target = string.Join(" ", word.Skip(1));
+            if (GameObject.Find(target) == null) Console.WriteLine("no object " + target);
+            else Scenes.Fire(target);
+            break;
         case "load": SceneManager.Load(int.Parse(word[1])); break;
         case "screen":
             Console.WriteLine($"scene {Application.loadedLevel} {Application.loadedLevelName}, {Time.timeSinceLevelLoad:0.00} s");

@@ -16,7 +16,7 @@ public class Dra_RandomAnimPlayer : MonoBehaviour {
 	}
 	 
 	public void Start () {
-		// With int arguments UnityEngine.Random.Range excludes the maximum, so the index stays between 0 and
+		// With int arguments Random.Range excludes the maximum, so the index stays between 0 and
 		// anims.Length - 1.
 		rnd=Mathf.Round(UnityEngine.Random.Range(0, anims.Length));
 	}
