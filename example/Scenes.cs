@@ -118,11 +118,19 @@ public static class Scenes
     public static void Fire(string target)
     {
         var from = GameObject.FindGameObjectWithTag("Player").transform.position;
-        var bullet = Thing("Bullet", from.x, from.y, from.z);
+        var bullet = Bullet(from);
+        bullet.GetComponent<Rigidbody>().velocity = (GameObject.Find(target).transform.position - from).normalized * 100;
+        Object.Destroy(bullet, 3);
+    }
+
+    /// <summary>A bullet standing at the given place: tag Bullet, a small collider, a rigidbody.</summary>
+    public static GameObject Bullet(Vector3 at)
+    {
+        var bullet = Thing("Bullet", at.x, at.y, at.z);
         bullet.tag = "Bullet";
         bullet.AddComponent<SphereCollider>();
-        bullet.AddComponent<Rigidbody>().velocity = (GameObject.Find(target).transform.position - from).normalized * 100;
-        Object.Destroy(bullet, 3);
+        bullet.AddComponent<Rigidbody>();
+        return bullet;
     }
 
     /// <summary>Plays the given game seconds at 50 frames a second, until a quit.</summary>

@@ -59,10 +59,7 @@ static class Game
     /// <summary>A bullet that stands still at the given place for one frame.</summary>
     public static void Bullet(Vector3 at)
     {
-        var bullet = new GameObject("Bullet") { tag = "Bullet" };
-        bullet.transform.position = at;
-        bullet.AddComponent<SphereCollider>();
-        bullet.AddComponent<Rigidbody>();
+        var bullet = Scenes.Bullet(at);
         Play(0.02f);
         UnityEngine.Object.Destroy(bullet);
         Play(0.02f);
