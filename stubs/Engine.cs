@@ -56,7 +56,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame of the given length: Start, physics, Update, animation, due invokes and
-        /// coroutines, OnGUI, then destroys and a pending scene load.
+        /// coroutines, OnGUI's input and repaint passes, then destroys and a pending scene load.
         /// </summary>
         public static void Frame(float seconds)
         {
@@ -91,6 +91,9 @@ namespace UnityEngine
                 routines.Remove(r);
                 Step(r);
             }
+            // As in Unity, OnGUI runs once for the frame's input, then again to repaint; the repaint's draws are kept.
+            foreach (var b in Live()) Send(b, "OnGUI");
+            tap = null;
             draws.Clear();
             foreach (var b in Live()) Send(b, "OnGUI");
             foreach (var d in destroys.ToArray())
@@ -234,7 +237,8 @@ namespace UnityEngine
     public static class Handheld
     {
         public static AndroidActivityIndicatorStyle activityIndicatorStyle { get; private set; }
-        public static bool activityIndicatorStarted { get; private set; }
+        /// <summary>Set by StartActivityIndicator; the host reads and may clear it.</summary>
+        public static bool activityIndicatorStarted { get; set; }
 
         public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) => activityIndicatorStyle = style;
         public static void StartActivityIndicator() => activityIndicatorStarted = true;

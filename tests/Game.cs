@@ -23,6 +23,7 @@ static class Game
     {
         Time.timeScale = 1;
         Input.acceleration = Vector3.zero;
+        Handheld.activityIndicatorStarted = false;
         Log.GetStringBuilder().Clear();
         SceneManager.Load(scene);
         Play(0.02f);

@@ -29,8 +29,10 @@ public class MenuTests
         Tap(600, 360);
         Assert.True(Drawn("menu_Play_N"));
         Tap(400, 195);
+        Assert.False(Handheld.activityIndicatorStarted);
         Tap(225, 195);
         Assert.Equal(2, Application.loadedLevel);
+        Assert.True(Handheld.activityIndicatorStarted);
     }
 
     [Fact]
