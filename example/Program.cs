@@ -27,11 +27,12 @@ while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         case "screen":
             Console.WriteLine($"scene {Application.loadedLevel} {Application.loadedLevelName}, {Time.timeSinceLevelLoad:0.00} s");
             foreach (var (r, what) in Engine.draws) Console.WriteLine(FormattableString.Invariant($"  draw {r.x:0},{r.y:0} {r.width:0}x{r.height:0} {what}"));
+            if (Handheld.activityIndicatorStarted) Console.WriteLine("  activity indicator");
             foreach (var o in Engine.Objects.Where(o => o.activeInHierarchy))
             {
                 var animation = o.GetComponent<Animation>();
                 var sound = o.GetComponent<AudioSource>();
-                Console.WriteLine($"  {o.name} {o.transform.position}" + (animation != null ? $" animation {animation.playing ?? "-"}" : "")
+                Console.WriteLine($"  {o.name} {o.transform.position} facing {o.transform.rotation * Vector3.forward}" + (animation != null ? $" animation {animation.playing ?? "-"}" : "")
                     + (sound != null ? $" sound {(sound.played.Count > 0 ? sound.played[^1]?.name ?? "played" : "-")} x{sound.played.Count}" + (sound.mute ? " muted" : "") : ""));
             }
             break;
