@@ -72,7 +72,7 @@ public static class Scenes
         Thing("Bird", 0, 30, 50).AddComponent<flyingscript>();
 
         var wolf = Thing("Wolf", 30, 0, 50);
-        wolf.AddComponent<Animation>();
+        wolf.AddComponent<Animation>().AddClip(new AnimationClip { name = "howl", length = 3 }, "howl");
         wolf.AddComponent<AudioSource>();
         wolf.AddComponent<animation_script>();
 

@@ -204,7 +204,10 @@ public class LevelTests
         Assert.Equal("howl", wolf.GetComponent<Animation>().playing);
         Assert.Equal(WrapMode.Once, wolf.GetComponent<Animation>().wrapMode);
         Assert.Equal("Wolf #1", wolf.GetComponent<AudioSource>().played.Single().name);
-        Play(7.1f);
+        Play(4);
+        Assert.Null(wolf.GetComponent<Animation>().playing);
+        Play(3.1f);
+        Assert.Equal("howl", wolf.GetComponent<Animation>().playing);
         Assert.Equal(2, wolf.GetComponent<AudioSource>().played.Count);
     }
 
