@@ -93,7 +93,7 @@ public static class Scenes
         Thing("Spinner", 20, 5, 30).AddComponent<Dra_rotateThis>();
     }
 
-    /// <summary>A creature with its animation, collider and target; DistBull starts far, as set in the inspector.</summary>
+    /// <summary>A creature with its animation, collider and target.</summary>
     static T Creature<T>(string name, float x, float z, GameObject player) where T : MonoBehaviour
     {
         var thing = Thing(name, x, 0, z);
@@ -102,7 +102,6 @@ public static class Scenes
         dynamic creature = thing.AddComponent<T>();
         creature.Target = player.transform;
         creature.tex = Texture(name + " attack");
-        creature.DistBull = 100;
         return (T)creature;
     }
 

@@ -176,6 +176,11 @@ namespace UnityEngine
             Engine.Cancel(this, methodName);
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Exists(i => i.owner == this && i.method == methodName && !i.cancelled);
+        }
+
         /// <summary>Runs the routine up to its first yield now, the rest as its waits come due.</summary>
         public void StartCoroutine(IEnumerator routine)
         {

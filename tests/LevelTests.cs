@@ -47,7 +47,12 @@ public class LevelTests
         Play(0.02f);
         Assert.False(Drawn("Target : 5/5"));
         Assert.Equal(0, Time.timeScale);
-        Assert.True(Drawn("failed-frame"));
+        Assert.True(Drawn("complete-frame"));
+        Assert.False(Drawn("failed-frame"));
+        Tap(380, 277);
+        Tap(400, 195);
+        Tap(385, 195);
+        Assert.Equal(3, Application.loadedLevel);
 
         Level(null);
         Play(158.9f);
@@ -104,22 +109,26 @@ public class LevelTests
     }
 
     [Theory]
-    [InlineData("Lion", 2, "getHit", "death", 4)]
-    [InlineData("Stag", 2, "getHit", "death", 4)]
-    [InlineData("Carnotaurus", 10, "run", "die", 4)]
-    // The pterosaur's pursuit and its reaction to the bullet play their clips in the same frames.
-    [InlineData("Pterosaur", 5, null, null, 3)]
-    [InlineData("Spinosaurus", 10, null, "die", 4)]
-    [InlineData("Stegosaurus", 10, "swing", "die", 4)]
-    [InlineData("Triceratops", 10, "run", "die", 4)]
-    public void CreatureChargesOnANearBulletAndDiesAfterItsHits(string name, int hits, string hitAnimation, string deathAnimation, float gone)
+    [InlineData("Lion", 10, 2, "getHit", "death", 4)]
+    [InlineData("Stag", 10, 2, "getHit", "death", 4)]
+    [InlineData("Carnotaurus", 30, 10, "run", "die", 4)]
+    // The pterosaur pursues from the start, at its one Running's pace.
+    [InlineData("Pterosaur", 0.7f, 5, "swing1", "die", 3)]
+    [InlineData("Spinosaurus", 25, 10, null, "die", 4)]
+    [InlineData("Stegosaurus", 30, 10, "swing", "die", 4)]
+    [InlineData("Triceratops", 30, 10, "run", "die", 4)]
+    public void CreatureChargesOnANearBulletAndDiesAfterItsHits(string name, float closer, int hits, string hitAnimation, string deathAnimation, float gone)
     {
         var creature = Level(name);
         var animation = creature.GetComponent<Animation>();
-        var distance = Vector3.Distance(creature.transform.position, Player.transform.position);
+        float Distance() => Vector3.Distance(creature.transform.position, Player.transform.position);
+        var distance = Distance();
+        Play(1);
+        Assert.True(Distance() > distance - 1);
+        distance = Distance();
         Bullet(creature.transform.position + new Vector3(8, 0, 0));
         Play(3);
-        Assert.True(Vector3.Distance(creature.transform.position, Player.transform.position) < distance - 10);
+        Assert.InRange(distance - Distance(), closer, 2 * closer);
 
         Bullet(creature.transform.position);
         if (hitAnimation != null) Assert.Equal(hitAnimation, animation.playing);
@@ -140,14 +149,14 @@ public class LevelTests
     }
 
     [Theory]
-    [InlineData("Lion", "clawsAttackCombo")]
-    [InlineData("Stag", "hornAttack1")]
-    [InlineData("Carnotaurus", "bite")]
-    [InlineData("Pterosaur", null)]
-    [InlineData("Spinosaurus", "bite")]
-    [InlineData("Stegosaurus", "swing")]
-    [InlineData("Triceratops", "attack")]
-    public void CreatureInRangeBitesAtItsRatesAndCoversTheScreen(string name, string attackAnimation)
+    [InlineData("Lion", "clawsAttackCombo", 2, "death")]
+    [InlineData("Stag", "hornAttack1", 2, "death")]
+    [InlineData("Carnotaurus", "bite", 10, "die")]
+    [InlineData("Pterosaur", null, 5, "die")]
+    [InlineData("Spinosaurus", "bite", 10, "die")]
+    [InlineData("Stegosaurus", "swing", 10, "die")]
+    [InlineData("Triceratops", "attack", 10, "die")]
+    public void CreatureInRangeBitesAtItsRatesAndCoversTheScreen(string name, string attackAnimation, int hits, string deathAnimation)
     {
         var creature = Level(name);
         var patrol = creature.GetComponent<movment>();
@@ -160,6 +169,13 @@ public class LevelTests
         Assert.Contains(Engine.draws, d => d.what == name + " attack" && d.rect.width == Screen.width);
         Assert.False(Drawn("h01"));
         Assert.Contains(Engine.draws, d => d.what.StartsWith("h0"));
+
+        // Killed in range, it stops biting while its death clip plays.
+        for (int hit = 0; hit < hits; hit++) Bullet(creature.transform.position);
+        var health = gui_script.HEALTH;
+        Play(1);
+        Assert.Equal(deathAnimation, creature.GetComponent<Animation>().playing);
+        Assert.Equal(health, gui_script.HEALTH);
     }
 
     [Fact]

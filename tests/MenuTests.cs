@@ -20,6 +20,7 @@ public class MenuTests
     [Fact]
     public void LevelMapOpensOnlyUnlockedLevels()
     {
+        PlayerPrefs.SetInt("LockedLevel3", 0);
         Load(0);
         Tap(400, 195);
         Assert.True(Drawn("level screen"));

@@ -3,5 +3,6 @@
 /// </summary>
 public enum Dialogs
 {
-    Success
+    Success,
+    Failed
 }

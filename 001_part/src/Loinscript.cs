@@ -22,6 +22,7 @@ public class Loinscript : MonoBehaviour
     
     public virtual void Start()
     {
+        DistBull = 100;
         if (!pauseGame.p)
         {
             // Resets DistBull to 100 every 0.02 s, so a bullet counts as near only in frames after
@@ -38,7 +39,7 @@ public class Loinscript : MonoBehaviour
             transform.position = Vector3.MoveTowards(transform.position, Target.position, Time.deltaTime * 5);
         }
 
-        if (!gui_script.stopescene)
+        if (!gui_script.stopescene && count < 2)
         {
             Distanc = (int)Vector3.Distance(Target.position, transform.position);
             Attack();

@@ -22,6 +22,7 @@ public class Stagscript : MonoBehaviour
 	public float adelay;
 	
 	public virtual void  Start (){
+		DistBull = 100;
 												
 		// The repeating reset is started only when pauseGame.p is false at Start, unlike the other
 		// creatures, which check gui_script.stopescene.
@@ -38,7 +39,7 @@ public class Stagscript : MonoBehaviour
 		transform.position = Vector3.MoveTowards (transform.position, Target.position, Time.deltaTime * 5);
 	}
 		
-	if  (!gui_script.stopescene){		
+	if  (!gui_script.stopescene && count < 2){		
 
 		Distanc = (int) Vector3.Distance (Target.position, transform.position);							
 		

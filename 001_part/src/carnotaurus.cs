@@ -34,7 +34,7 @@ public class carnotaurus : MonoBehaviour {
 		Vector3 v = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
 		transform.position = Vector3.MoveTowards(transform.position, v, Time.deltaTime * 15);
 		}
-		if(!gui_script.stopescene){
+		if(!gui_script.stopescene&&count<10){
 		Distanc=(int)Vector3.Distance(Target.position,transform.position);
 		
 		// Within 100 units the walk clip restarts every frame while facing Target.

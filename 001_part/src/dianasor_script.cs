@@ -31,10 +31,11 @@ print("DEad"+dead);
 	print ("IN DEad"+dead);
 		transform.LookAt(Target);
 		Vector3 v = new Vector3(Target.position.x, Target.position.y, Target.position.z+15);
-		// Scheduled again every frame while dead is set.
+		// Scheduled again once the last one has run, while dead is set.
+		if(!IsInvoking("Walk_To_Player"))
 		Invoke("Walk_To_Player",0.2f);
 		}
-		if(!gui_script.stopescene){
+		if(!gui_script.stopescene&&count<5){
 		Distanc=(int)Vector3.Distance(Target.position,transform.position);
 		
 		Attack();
@@ -89,7 +90,8 @@ print("DEad"+dead);
    		print(" IN FUNCTION WTP"+dead);
    	transform.LookAt(Target);
    		GetComponent<Animation>().Play("fly",PlayMode.StopAll);
-  // Each call adds another repeating Running; CancelInvoke by name stops all of them.
+  // Each call restarts the one repeating Running.
+  CancelInvoke("Running");
   InvokeRepeating("Running",0,0.03f);}
    }
    public void 	Walk_To_Player2(){

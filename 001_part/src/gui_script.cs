@@ -30,6 +30,7 @@ public class gui_script : MonoBehaviour
 
     // win failed gui
     public Texture2D levelfailedtxture;
+    public Texture2D levelcompletetxture;
     public GUIStyle RestartButtonStyle;
     public GUIStyle LevelsButtonStyle;
 
@@ -67,6 +68,7 @@ public class gui_script : MonoBehaviour
         // level
         GroupRect = new Rect(0, 0, GetWidth(800), GetHeight(480));
         levelfailedtxture = (Texture2D)Resources.Load("failed-frame");
+        levelcompletetxture = (Texture2D)Resources.Load("complete-frame");
         RestartButtonStyle.normal.background = (Texture2D)Resources.Load("restart-btn-off");
         RestartButtonStyle.hover.background = (Texture2D)Resources.Load("restart-btn-on");
         RestartButtonStyle.active.background = (Texture2D)Resources.Load("restart-btn-on");
@@ -114,20 +116,22 @@ public class gui_script : MonoBehaviour
         if (currentscore < targetscore) GUI.Box(new Rect(0.02f * w, 0.11f * h, 200, 40), "Target : " + currentscore + "/" + targetscore, labels);
         else levelcomplet = true;
 
-        // All three end states freeze time and show the same dialog.
+        // All three end states freeze time; a win shows the complete dialog and opens the next
+        // level on the map, a loss the failed one.
         if (timeOver && !levelcomplet)
         {
             Time.timeScale = 0;
-            ShowDialog(Dialogs.Success);
+            ShowDialog(Dialogs.Failed);
         }
         if (!timeOver&& levelcomplet)
         {
             Time.timeScale = 0;
+            PlayerPrefs.SetInt("LockedLevel" + (Application.loadedLevel + 1), 1);
             ShowDialog(Dialogs.Success);
         }
         if(kill){
             Time.timeScale = 0;
-            ShowDialog(Dialogs.Success);
+            ShowDialog(Dialogs.Failed);
         }
     }
 
@@ -157,10 +161,10 @@ public class gui_script : MonoBehaviour
 
     public virtual void ShowDialog(Dialogs dialog)
     {
-        if (dialog == Dialogs.Success)
+        if (dialog == Dialogs.Success || dialog == Dialogs.Failed)
         {
             GUI.BeginGroup(GroupRect);
-            GUI.DrawTexture(new Rect(GetWidth(180), GetHeight(40), GetWidth(440), GetHeight(334)), levelfailedtxture);
+            GUI.DrawTexture(new Rect(GetWidth(180), GetHeight(40), GetWidth(440), GetHeight(334)), dialog == Dialogs.Success ? levelcompletetxture : levelfailedtxture);
             if (GUI.Button(new Rect(GetWidth(330), GetHeight(150), GetWidth(200), GetHeight(54)), "", RestartButtonStyle))
             {
                 // Time scale is set back to 1 so the reloaded level does not start frozen, though

@@ -43,7 +43,7 @@ public class spinosaurus : MonoBehaviour
 		transform.position = Vector3.MoveTowards (transform.position, a, Time.deltaTime * 15);
 	}
 		
-	if  (!gui_script.stopescene){		
+	if  (!gui_script.stopescene && count < 10){		
 
 		Distanc = (int) Vector3.Distance (Target.position, transform.position);							
 		

@@ -42,7 +42,7 @@ public class stegosaurus : MonoBehaviour
 		print ("dead..............");
 	}
 		
-	if  (!gui_script.stopescene){		
+	if  (!gui_script.stopescene && count < 10){		
 
 		Distanc = (int) Vector3.Distance (Target.position, transform.position);							
 		

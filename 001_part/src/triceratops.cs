@@ -21,6 +21,7 @@ public class triceratops : MonoBehaviour
 	public float adelay;
 	
 	public virtual void  Start (){
+		DistBull = 100;
 												
 		if (!gui_script.stopescene)		InvokeRepeating ("devalue", 0, 0.02f);				
 				
@@ -35,7 +36,7 @@ public class triceratops : MonoBehaviour
 		transform.position = Vector3.MoveTowards (transform.position, a, Time.deltaTime * 15);
 	}
 		
-	if  (!gui_script.stopescene){		
+	if  (!gui_script.stopescene && count < 10){		
 
 		Distanc = (int) Vector3.Distance (Target.position, transform.position);							
 		
