@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's math types (Vector3, Quaternion, Mathf, Random, Rect, Color),
+// Stand-in for the Unity engine's math types (Vector3, Quaternion, Random, Rect, Color),
 // written from the scripts' calls and Unity's documented behaviour.
 using System;
 
@@ -78,7 +78,7 @@ namespace UnityEngine
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             var n = axis.normalized;
-            var half = angle * Mathf.Deg2Rad / 2;
+            var half = angle * Math.PI / 360;
             var s = (float)Math.Sin(half);
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
         }
@@ -132,13 +132,6 @@ namespace UnityEngine
             var n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
             return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
         }
-    }
-
-    public static class Mathf
-    {
-        public const float Deg2Rad = (float)(Math.PI / 180);
-
-        public static float Round(float f) => (float)Math.Round(f);
     }
 
     public static class Random

@@ -76,7 +76,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         /// <summary>The first active object of that name, or null.</summary>
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
@@ -91,7 +90,6 @@ namespace UnityEngine
         public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
     }
 
     /// <summary>Keeps its place relative to its parent, so a child moves and turns with it.</summary>

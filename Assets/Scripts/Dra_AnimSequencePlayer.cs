@@ -10,7 +10,7 @@ public class Dra_AnimSequencePlayer : MonoBehaviour {
 
 	public AnimationClip[] anims;
 	 
-	private float next; 
+	private int next; 
 	private string animName; 
 	private float time;
 
@@ -23,8 +23,8 @@ public class Dra_AnimSequencePlayer : MonoBehaviour {
 	}
 	 
 	public void Update () {
-		animName=anims[(int)next].name;
-			print("name..."+anims[(int)next].name);
+		animName=anims[next].name;
+			print("name..."+anims[next].name);
 			time+=Time.deltaTime;
 			if(!GetComponent<Animation>().IsPlaying(animName)){
 				time=0;
@@ -32,7 +32,7 @@ public class Dra_AnimSequencePlayer : MonoBehaviour {
 			}
 		// Moves on only once the current clip's length has passed, so each clip plays at least one
 		// full length.
-		if(time>anims[(int)next].length){
+		if(time>anims[next].length){
 			next++;
 			if(next==anims.Length)
 				next=0;

@@ -20,8 +20,7 @@ public class Dra_rotateThis : MonoBehaviour{
 	public void Update () {
 		
 		//rotate the object around it's own axis
-		var isLocal = true;
-		if(local == isLocal){
+		if(local){
 			// Speeds are degrees per second; multiplying by deltaTime keeps the rotation
 			// independent of frame rate.
 			transform.Rotate(new Vector3(rotationSpeedX, rotationSpeedY, rotationSpeedZ) * Time.deltaTime);

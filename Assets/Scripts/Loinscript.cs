@@ -33,7 +33,7 @@ public class Loinscript : MonoBehaviour
 
     public virtual void Update()
     {
-        if (dead == true)
+        if (dead)
         {
             transform.LookAt(Target);
             transform.position = Vector3.MoveTowards(transform.position, Target.position, Time.deltaTime * 5);
@@ -111,10 +111,10 @@ public class Loinscript : MonoBehaviour
             // Shifts sideways by a whole number from -9 to 9 so enemies do not all run the same
             // line.
             i = (int)UnityEngine.Random.Range(-10f, 10f);
-            transform.position = new Vector3((transform.position).x + i, transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x + i, transform.position.y, transform.position.z);
             GetComponent<Animation>().Play("run", PlayMode.StopAll);
             InvokeRepeating("Running", 0, 0.03f);
-        };
+        }
     }
 
     public virtual void Walk_To_Player2()
@@ -123,7 +123,7 @@ public class Loinscript : MonoBehaviour
         {
             transform.LookAt(Target);
             i = (int)UnityEngine.Random.Range(-10f, 10f);
-            transform.position = new Vector3((transform.position).x + i, transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x + i, transform.position.y, transform.position.z);
             GetComponent<Animation>().Play("run", PlayMode.StopAll);
             InvokeRepeating("Running2", 0, 0.03f);
         }
@@ -194,9 +194,7 @@ public class Loinscript : MonoBehaviour
 
     public virtual void audioplay()
     {
-        bool control = true;
-
-        if (!gui_script.stopescene && main_menu.soundbool == control)
+        if (!gui_script.stopescene && main_menu.soundbool)
         {
             // Same gate for the attack sound, at most once per second, with the first call only
             // starting the clock.

@@ -181,7 +181,7 @@ if(!gui_script.stopescene){
 
 public void audioplay(){
 	if(!gui_script.stopescene)
-		if(main_menu.soundbool==true){
+		if(main_menu.soundbool){
 		// Same throttle as Dam, allowing the Target's sound at most once per second.
 		if(adelay==0)
 	adelay=Time.time;

@@ -30,7 +30,6 @@ print("DEad"+dead);
 	if(dead){
 	print ("IN DEad"+dead);
 		transform.LookAt(Target);
-		Vector3 v = new Vector3(Target.position.x, Target.position.y, Target.position.z+15);
 		// Scheduled again once the last one has run, while dead is set.
 		if(!IsInvoking("Walk_To_Player"))
 		Invoke("Walk_To_Player",0.2f);
@@ -175,7 +174,7 @@ public void Dam(){
 /// </summary>
 public void audioplay(){
 if(!gui_script.stopescene)
-	if(main_menu.soundbool==true){
+	if(main_menu.soundbool){
 	if(adelay==0)
 	adelay=Time.time;
 		if(!(adelay+1<=Time.time))

@@ -73,7 +73,7 @@ public class spinosaurus : MonoBehaviour
 
 		if (!gui_script.stopescene && collision.gameObject.tag == "Bullet"){					
 			
-			(( movment ) gameObject.GetComponent(typeof(movment)) ).enabled = false;
+			GetComponent<movment>().enabled = false;
 				 head.SetActive(false);
 			count += 1;																			
 			Destroy (collision.gameObject);														
@@ -236,9 +236,7 @@ public virtual void  Dam (){
 
 public virtual void  audioplay (){
 	
-	var soundcheck = true;												
-	
-	if  (!gui_script.stopescene && main_menu.soundbool == soundcheck){		
+	if  (!gui_script.stopescene && main_menu.soundbool){		
 	
 	if (adelay == 0)adelay = Time.time;
 	

@@ -225,9 +225,7 @@ public virtual void  Dam (){
 
 public virtual void  audioplay (){
 	
-	var soundcheck = true;												
-	
-	if  (!gui_script.stopescene && main_menu.soundbool == soundcheck){		
+	if  (!gui_script.stopescene && main_menu.soundbool){		
 	
 	if (adelay == 0)adelay = Time.time;
 	
