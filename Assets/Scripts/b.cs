@@ -17,14 +17,14 @@ public class b : MonoBehaviour{
 		}
 	public void OnGUI(){
 		if(st1){
-		// Full-screen window with id 0; dorec draws the buttons as fractions of Screen, so at
+		// Full-screen window with id 0; DoWindow draws the buttons as fractions of Screen, so at
 		// 1000x800 the play button sits at (350, 600) and is 250x200.
-		windowRect=GUI.Window(0,new Rect(0, 0, Screen.width, Screen.height),dorec,"");
+		windowRect=GUI.Window(0,new Rect(0, 0, Screen.width, Screen.height),DoWindow,"");
 		      print("1");
 		}
 
 	}
-	public void dorec(int windowID){
+	public void DoWindow(int windowID){
 			if (GUI.Button(new Rect(Screen.width*0.35f, Screen.height*0.75f, Screen.width*0.25f, Screen.height*0.25f),play,String.Empty)){
 			
 				print("button 1 pressed");

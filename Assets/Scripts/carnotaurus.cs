@@ -31,8 +31,8 @@ public class carnotaurus : MonoBehaviour {
 	// a point 22 units past Target on z.
 	if(dead){
 		transform.LookAt(Target);
-		Vector3 v = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
-		transform.position = Vector3.MoveTowards(transform.position, v, Time.deltaTime * 15);
+		Vector3 chasePoint = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
+		transform.position = Vector3.MoveTowards(transform.position, chasePoint, Time.deltaTime * 15);
 		}
 		if(!gui_script.stopescene&&count<10){
 		Distanc=(int)Vector3.Distance(Target.position,transform.position);

@@ -251,7 +251,7 @@ public class main_menu : MonoBehaviour
         createLevelItem(7, GetWidth(510), GetHeight(260), GetWidth(90), GetHeight(70), level6Texture);
     }
 
-    public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle lvltextur)
+    public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle levelTexture)
     {
         // Overwritten by every level button drawn in this frame, so after MapMenu returns it holds
         // 7; the click branch below reads it right after its own write, so it still loads the
@@ -265,7 +265,7 @@ public class main_menu : MonoBehaviour
         Rect rect = new Rect(x, y, w, h);
         // The locked check comes after GUI.Button, so a locked button still draws and reacts to
         // the click, it just loads nothing.
-        if (GUI.Button(rect, "", lvltextur) && !islocked)
+        if (GUI.Button(rect, "", levelTexture) && !islocked)
         {
             isLoadingLevel = true;
             Application.LoadLevel(PlayerPrefs.GetInt("levelTOload"));

@@ -28,8 +28,8 @@ public class movment : MonoBehaviour
     {
         if (pA == true)
         {
-            Vector3 direction = pointa.transform.position;
-            Quaternion rotation = Quaternion.LookRotation(direction - transform.position, Vector3.up);
+            Vector3 targetPosition = pointa.transform.position;
+            Quaternion rotation = Quaternion.LookRotation(targetPosition - transform.position, Vector3.up);
             // Turns toward the target over time while moving straight at it at 15 units per
             // second.
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2f);
@@ -38,8 +38,8 @@ public class movment : MonoBehaviour
         }
         else if (pB == true)
         {
-            Vector3 direction = pointb.transform.position;
-            Quaternion rotation = Quaternion.LookRotation(direction - transform.position, Vector3.up);
+            Vector3 targetPosition = pointb.transform.position;
+            Quaternion rotation = Quaternion.LookRotation(targetPosition - transform.position, Vector3.up);
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2f);
             transform.position = Vector3.MoveTowards(transform.position, pointb.transform.position, Time.deltaTime * 15);
         }

@@ -39,8 +39,8 @@ public class spinosaurus : MonoBehaviour
 		transform.LookAt (Target);
 		// While dead is set, the creature is pulled toward a point 22 units along +z from the
 		// player at 15 units per second, on top of any Running motion.
-		var a = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
-		transform.position = Vector3.MoveTowards (transform.position, a, Time.deltaTime * 15);
+		var chasePoint = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
+		transform.position = Vector3.MoveTowards (transform.position, chasePoint, Time.deltaTime * 15);
 	}
 		
 	if  (!gui_script.stopescene && count < 10){		

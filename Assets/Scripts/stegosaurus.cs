@@ -35,10 +35,10 @@ public class stegosaurus : MonoBehaviour
 		
 		if (dead){
 		transform.LookAt (Target);
-		var a = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
+		var chasePoint = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
 		// While dead is set, the creature heads at 15 units per second for a point 22 units past
 		// the player along +z.
-		transform.position = Vector3.MoveTowards (transform.position, a, Time.deltaTime * 15);
+		transform.position = Vector3.MoveTowards (transform.position, chasePoint, Time.deltaTime * 15);
 		print ("dead..............");
 	}
 		

@@ -32,8 +32,8 @@ public class triceratops : MonoBehaviour
 		if (dead){
 		transform.LookAt (Target);
 		// The pull while dead aims 22 units past the player along +z, at 15 units per second.
-		var a = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
-		transform.position = Vector3.MoveTowards (transform.position, a, Time.deltaTime * 15);
+		var chasePoint = new Vector3(Target.position.x, Target.position.y, Target.position.z+22);
+		transform.position = Vector3.MoveTowards (transform.position, chasePoint, Time.deltaTime * 15);
 	}
 		
 	if  (!gui_script.stopescene && count < 10){		
