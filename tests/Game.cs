@@ -26,7 +26,7 @@ static class Game
         Handheld.activityIndicatorStarted = false;
         Log.GetStringBuilder().Clear();
         SceneManager.Load(scene);
-        Play(0.02f);
+        Play(Scenes.FrameLength);
     }
 
     /// <summary>Level 1 with only the named creature active and the player standing still.</summary>
@@ -46,13 +46,13 @@ static class Game
     public static void Tap(float x, float y)
     {
         Engine.Tap(x, y);
-        Play(0.04f);
+        Play(2 * Scenes.FrameLength);
     }
 
     public static void Escape()
     {
         Engine.PressKey(KeyCode.Escape);
-        Play(0.02f);
+        Play(Scenes.FrameLength);
     }
 
     public static bool Drawn(string what) => Engine.draws.Any(d => d.what == what);
@@ -61,8 +61,8 @@ static class Game
     public static void Bullet(Vector3 at)
     {
         var bullet = Scenes.Bullet(at);
-        Play(0.02f);
+        Play(Scenes.FrameLength);
         UnityEngine.Object.Destroy(bullet);
-        Play(0.02f);
+        Play(Scenes.FrameLength);
     }
 }

@@ -24,15 +24,15 @@ public class LevelTests
         foreach (var (health, band) in new[] { (111, "h01"), (110, "h02"), (41, "h08"), (11, "h11") })
         {
             gui_script.HEALTH = health;
-            Play(0.02f);
+            Play(Scenes.FrameLength);
             Assert.True(Drawn(band), band);
         }
         gui_script.HEALTH = 5;
-        Play(0.02f);
+        Play(Scenes.FrameLength);
         Assert.DoesNotContain(Engine.draws, d => d.what.StartsWith("h"));
         Assert.Equal(1, Time.timeScale);
         gui_script.HEALTH = 0;
-        Play(0.02f);
+        Play(Scenes.FrameLength);
         Assert.True(Drawn("h12"));
         Assert.True(gui_script.kill);
         Assert.Equal(0, Time.timeScale);
@@ -44,7 +44,7 @@ public class LevelTests
     {
         Level(null);
         gui_script.currentscore = 5;
-        Play(0.02f);
+        Play(Scenes.FrameLength);
         Assert.False(Drawn("Target : 5/5"));
         Assert.Equal(0, Time.timeScale);
         Assert.True(Drawn("complete-frame"));
@@ -70,7 +70,7 @@ public class LevelTests
         Level(null);
         gui_script.HEALTH = 0;
         gui_script.currentscore = 3;
-        Play(0.02f);
+        Play(Scenes.FrameLength);
         Tap(430, 177);
         Assert.Equal(2, Application.loadedLevel);
         Assert.Equal(120, gui_script.HEALTH);
@@ -78,7 +78,7 @@ public class LevelTests
         Assert.Equal(1, Time.timeScale);
 
         gui_script.HEALTH = 0;
-        Play(0.02f);
+        Play(Scenes.FrameLength);
         Tap(380, 277);
         Assert.Equal(0, Application.loadedLevel);
         Assert.True(Drawn("menu_Play_N"));
@@ -186,7 +186,7 @@ public class LevelTests
         float last = spinosaurus.position.x, direction = 0;
         for (int frame = 0; frame < 700; frame++)
         {
-            Play(0.02f);
+            Play(Scenes.FrameLength);
             var step = Math.Sign(spinosaurus.position.x - last);
             if (step != 0 && step != direction) turns.Add(last);
             (last, direction) = (spinosaurus.position.x, step == 0 ? direction : step);
@@ -207,7 +207,7 @@ public class LevelTests
         {
             var leg = bird.pA ? "A" : bird.pB ? "B" : "C";
             if (legs.LastOrDefault() != leg) legs.Add(leg);
-            Play(0.02f);
+            Play(Scenes.FrameLength);
         }
         Assert.Equal(new[] { "A", "B", "C", "A" }, legs.Take(4));
     }
@@ -246,7 +246,7 @@ public class LevelTests
         string last = null;
         for (int frame = 0; frame < seconds / Scenes.FrameLength; frame++)
         {
-            Play(0.02f);
+            Play(Scenes.FrameLength);
             var clip = animation.playing;
             if (clip != null && clip != last) runs.Add((clip, 0));
             if (clip != null) runs[^1] = (clip, runs[^1].frames + 1);
