@@ -24,8 +24,8 @@ public class Stagscript : MonoBehaviour
 	public virtual void  Start (){
 		DistBull = 100;
 												
-		// The repeating reset is started only when pauseGame.p is false at Start, unlike the other
-		// creatures, which check gui_script.stopescene.
+		// The repeating reset is started only when pauseGame.p is false at Start, as for the lion;
+		// the other creatures check gui_script.stopescene.
 		if (!pauseGame.p)		InvokeRepeating ("devalue", 0, 0.02f);				
 				
 	}
